@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using GovDataApi;
+using GovDataVisApp.ViewModels;
+using Xunit;
+
+namespace GovDataVisApp.Tests
+{
+    /// <summary>
+    /// Runs the view model's search against the stand-in search API on a free loopback port.
+    /// </summary>
+    public class MapSearchTests : IDisposable
+    {
+        // The point the searches are made around, in Seattle.
+        private const double Latitude = 47.6062;
+        private const double Longitude = -122.3321;
+
+        private readonly ItemsServer _server;
+        private readonly MapSearchViewModel _mapSearch;
+
+        public MapSearchTests()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            string baseAddress = "http://127.0.0.1:" + port + "/";
+            _server = new ItemsServer(baseAddress);
+            _mapSearch = new MapSearchViewModel() { BaseAddressUrl = baseAddress };
+        }
+
+        public void Dispose()
+        {
+            _server.Dispose();
+        }
+
+        // Sets the query as a tap and the search box do, runs the command and waits for it to end.
+        private async Task SearchAsync(string text)
+        {
+            _mapSearch.Query.Text = text;
+            _mapSearch.Query.Radius = 20;
+            _mapSearch.Query.Latitude = Latitude;
+            _mapSearch.Query.Longitude = Longitude;
+
+            _mapSearch.LoadSearchResults.Execute(null);
+
+            var clock = Stopwatch.StartNew();
+            while (!_mapSearch.QueryComplete || _mapSearch.IsWorking)
+            {
+                Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "the search did not end");
+                await Task.Delay(20);
+            }
+        }
+
+        [Fact]
+        public async Task SearchShowsTheMatchingItemsWithinTheRadius()
+        {
+            var busy = new List<bool>();
+            _mapSearch.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "IsWorking") busy.Add(_mapSearch.IsWorking);
+            };
+
+            // Mount Rainier National Park matches but lies outside the radius; Pike Place Market
+            // lies inside it but does not match.
+            await SearchAsync("park");
+
+            Assert.Equal(new[] { true, false }, busy);
+            Assert.Collection(_mapSearch.SearchResults,
+                result =>
+                {
+                    Assert.Equal("Discovery Park", result.Title);
+                    Assert.Equal("Trails and beaches on Magnolia Bluff above Puget Sound", result.Description);
+                    Assert.Equal(47.6615, result.Latitude);
+                    Assert.Equal(-122.4151, result.Longitude);
+                },
+                result =>
+                {
+                    Assert.Equal("Gas Works", result.Title);
+                    Assert.Equal("Park on the north shore of Lake Union", result.Description);
+                    Assert.Equal(47.6456, result.Latitude);
+                    Assert.Equal(-122.3344, result.Longitude);
+                });
+
+            await SearchAsync("market");
+
+            Assert.Equal(new[] { "Pike Place Market" }, _mapSearch.SearchResults.Select(result => result.Title));
+        }
+
+        [Fact]
+        public async Task SearchThatMatchesNothingEndsCompleteWithNoResults()
+        {
+            await SearchAsync("no such place");
+
+            Assert.True(_mapSearch.QueryComplete);
+            Assert.False(_mapSearch.IsWorking);
+            Assert.Empty(_mapSearch.SearchResults);
+        }
+    }
+
+    public class UtilsTests
+    {
+        [Fact]
+        public void SleepBlocksForAtLeastTheGivenTime()
+        {
+            var clock = Stopwatch.StartNew();
+            Utils.Sleep(200);
+            Assert.True(clock.ElapsedMilliseconds >= 200, clock.ElapsedMilliseconds + " ms");
+        }
+    }
+}
