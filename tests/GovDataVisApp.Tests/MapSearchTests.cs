@@ -1,5 +1,6 @@
 using System;
-using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Net;
@@ -40,9 +41,17 @@ namespace GovDataVisApp.Tests
             _server.Dispose();
         }
 
-        // Sets the query as a tap and the search box do, runs the command and waits for it to end.
-        private async Task SearchAsync(string text)
+        // Sets the query as a tap and the search box do, runs the command and waits until it has
+        // raised IsWorking true and then false; returns the values it raised.
+        private async Task<ConcurrentQueue<bool>> SearchAsync(string text)
         {
+            var busy = new ConcurrentQueue<bool>();
+            PropertyChangedEventHandler record = (sender, e) =>
+            {
+                if (e.PropertyName == "IsWorking") busy.Enqueue(_mapSearch.IsWorking);
+            };
+            _mapSearch.PropertyChanged += record;
+
             _mapSearch.Query.Text = text;
             _mapSearch.Query.Radius = 20;
             _mapSearch.Query.Latitude = Latitude;
@@ -51,25 +60,21 @@ namespace GovDataVisApp.Tests
             _mapSearch.LoadSearchResults.Execute(null);
 
             var clock = Stopwatch.StartNew();
-            while (!_mapSearch.QueryComplete || _mapSearch.IsWorking)
+            while (busy.Count < 2)
             {
                 Assert.True(clock.Elapsed < TimeSpan.FromSeconds(10), "the search did not end");
                 await Task.Delay(20);
             }
+            _mapSearch.PropertyChanged -= record;
+            return busy;
         }
 
         [Fact]
         public async Task SearchShowsTheMatchingItemsWithinTheRadius()
         {
-            var busy = new List<bool>();
-            _mapSearch.PropertyChanged += (sender, e) =>
-            {
-                if (e.PropertyName == "IsWorking") busy.Add(_mapSearch.IsWorking);
-            };
-
             // Mount Rainier National Park matches but lies outside the radius; Pike Place Market
             // lies inside it but does not match.
-            await SearchAsync("park");
+            ConcurrentQueue<bool> busy = await SearchAsync("park");
 
             Assert.Equal(new[] { true, false }, busy);
             Assert.Collection(_mapSearch.SearchResults,
