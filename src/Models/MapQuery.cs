@@ -10,7 +10,7 @@ namespace GovDataVisApp.Models
     /// </summary>
     public class MapQuery : INotifyPropertyChanged
     {
-        private string _text;
+        private string _text = String.Empty;
         private double _latitude;
         private double _longitude;
         private double _radius;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -125,8 +126,8 @@ namespace GovDataVisApp.ViewModels
 
                 // Request data
                 HttpResponseMessage response =
-                  await httpClient.GetAsync(String.Format("/api/Items?text={0}&latitude={1}&longitude={2}&radius={3}",
-                  this.Query.Text, this.Query.Latitude, this.Query.Longitude, this.Query.Radius));
+                  await httpClient.GetAsync(String.Format(CultureInfo.InvariantCulture, "/api/Items?text={0}&latitude={1}&longitude={2}&radius={3}",
+                  Uri.EscapeDataString(this.Query.Text), this.Query.Latitude, this.Query.Longitude, this.Query.Radius));
 
                 // The response status is not checked; an error body is parsed as XML like any
                 // other reply.
@@ -148,17 +149,16 @@ namespace GovDataVisApp.ViewModels
                         {
                             Title = res.Descendants(ns + "Title").First().Value,
                             Description = res.Descendants(ns + "Description").First().Value,
-                            Latitude = Convert.ToDouble(res.Descendants(ns + "Latitude").First().Value),
-                            Longitude = Convert.ToDouble(res.Descendants(ns + "Longitude").First().Value)
+                            Latitude = Convert.ToDouble(res.Descendants(ns + "Latitude").First().Value, CultureInfo.InvariantCulture),
+                            Longitude = Convert.ToDouble(res.Descendants(ns + "Longitude").First().Value, CultureInfo.InvariantCulture)
                         });
                     }
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                // Rethrowing from an async void method cannot be caught by the caller; it goes to
-                // the synchronization context.
-                throw e;
+                // A failed request or an unreadable reply ends the search with the results read so
+                // far; nothing can catch an exception rethrown from an async void method.
             }
             finally
             {

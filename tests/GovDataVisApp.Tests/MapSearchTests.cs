@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -72,6 +73,12 @@ namespace GovDataVisApp.Tests
         [Fact]
         public async Task SearchShowsTheMatchingItemsWithinTheRadius()
         {
+            // A locale that writes decimal commas must not change the request or the reply.
+            var commaCulture = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            commaCulture.NumberFormat.NumberDecimalSeparator = ",";
+            commaCulture.NumberFormat.NumberGroupSeparator = ".";
+            CultureInfo.CurrentCulture = commaCulture;
+
             // Mount Rainier National Park matches but lies outside the radius; Pike Place Market
             // lies inside it but does not match.
             ConcurrentQueue<bool> busy = await SearchAsync("park");
@@ -93,7 +100,8 @@ namespace GovDataVisApp.Tests
                     Assert.Equal(-122.3344, result.Longitude);
                 });
 
-            await SearchAsync("market");
+            // The '#' must reach the API as part of the text.
+            await SearchAsync("pier #59");
 
             Assert.Equal(new[] { "Pike Place Market" }, _mapSearch.SearchResults.Select(result => result.Title));
         }
@@ -105,6 +113,13 @@ namespace GovDataVisApp.Tests
 
             Assert.True(_mapSearch.QueryComplete);
             Assert.False(_mapSearch.IsWorking);
+            Assert.Empty(_mapSearch.SearchResults);
+
+            // With the API gone, the search fails, and ends the same way.
+            _server.Dispose();
+            await SearchAsync("park");
+
+            Assert.True(_mapSearch.QueryComplete);
             Assert.Empty(_mapSearch.SearchResults);
         }
     }
