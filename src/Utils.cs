@@ -11,7 +11,10 @@ namespace GovDataVisApp
         public static void Sleep(int ms)
         {
             // Sleep blocks the UI thread.  ManualResetEvent.WaitOne is a WinRT supported way to sleep.
-            new ManualResetEvent(false).WaitOne(ms);
+            using (var sleepEvent = new ManualResetEvent(false))
+            {
+                sleepEvent.WaitOne(ms);
+            }
         }
     }
 }
