@@ -41,7 +41,7 @@ namespace GovDataVisApp.Models
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        private void NotifyPropertyChanged([CallerMemberNameAttribute] String propertyName = "")
+        private void NotifyPropertyChanged([CallerMemberName] String propertyName = "")
         {
             PropertyChangedEventHandler handler = PropertyChanged;
             if (null != handler)

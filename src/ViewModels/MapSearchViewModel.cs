@@ -79,7 +79,7 @@ namespace GovDataVisApp.ViewModels
         /// The caller's member name is filled in by the compiler, so each setter raises the change
         /// for its own property name.
         /// </summary>
-        private void NotifyPropertyChanged([CallerMemberNameAttribute] String propertyName = "")
+        private void NotifyPropertyChanged([CallerMemberName] String propertyName = "")
         {
             // Copying the handler first keeps a concurrent unsubscribe from leaving a null between
             // the check and the call.
