@@ -106,7 +106,7 @@ namespace GovDataVisApp.ViewModels
         /// <summary>
         /// This method calls the geographic search API and populates an observable data collection (SearchResults) with the results.
         /// </summary>
-        private async void LoadGeoSearchApiResults(object p)
+        private async void LoadGeoSearchApiResults(object parameter)
         {
             // Each run clears the old results first, so the map only ever shows the points from
             // the latest search.
