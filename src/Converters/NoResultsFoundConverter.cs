@@ -9,11 +9,6 @@ namespace GovDataVisApp.Converters
     {
         private MapSearchViewModel _mapSearch = null;
 
-        public NoResultsFoundConverter()
-        {
-            var mapSearch = App.MapSearch;
-        }
-
         public object Convert(object value, Type targetType,
             object parameter, string language)
         {
