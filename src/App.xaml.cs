@@ -25,7 +25,7 @@ namespace GovDataVisApp
 		/// Every search request is built against this base address, which is handed to the shared
 		/// view model when it is first created.
 		/// </summary>
-		private  const string _baseAddress = "http://api.example/";
+		private const string _baseAddress = "http://api.example/";
 
 		private static MapSearchViewModel _mapSearch = null;
 		/// <summary>
